@@ -1,0 +1,9 @@
+namespace TerrariaWorldGen
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class HoleWalker
+    {
+    }
+}
