@@ -86,14 +86,14 @@ namespace TerrariaWorldGen.MapElements
         /// Tries the cell and its neighbours, stopping at the first spot that fits; the refs change
         /// only on success.
         /// </summary>
-        protected bool FindPlace(TerrariaWorld world, ref int x, ref int y, int w, int h)
+        protected bool FindPlace(TerrariaWorld world, ref int x, ref int y, int width, int height)
         {
             int px = -1;
             int py = -1;
             world.Tiles.ApplyToCellAndNeighbors(x, y,
                                                 (cx, cy) =>
                                                     {
-                                                        if (CanBePlacedAt(world, cx, cy, w, h))
+                                                        if (CanBePlacedAt(world, cx, cy, width, height))
                                                         {
                                                             px = cx;
                                                             py = cy;
