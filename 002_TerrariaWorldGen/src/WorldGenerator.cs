@@ -65,11 +65,11 @@ namespace TerrariaWorldGen {
 			//Generate the surface
 			Surface.GenerateSurface(world);
 
-			//Generate resources
-			GenerateResources(world);
-
 			//Fill in deepest as dirt to catch empty ones
 			world.FillIfEmpty(0, ZeroLevel, WorldWidth, WorldHeight - ZeroLevel, TileType.Dirt);
+
+			//Generate resources
+			GenerateResources(world);
 			
 			//Perform post-generation
 			Surface.PostGenerateSurface(world);
