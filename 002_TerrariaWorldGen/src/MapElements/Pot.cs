@@ -32,9 +32,9 @@ namespace TerrariaWorldGen.MapElements
           var frameX = (short)(xx * 18 + random.Random.Next(3) * 36);
           var frameY = (short)((yy + 1) * 18);
 
-          world.Tiles[x + xx, y - yy].Type = TileType.Pot;
-          world.Tiles[x + xx, y - yy].FrameX = frameX;
-          world.Tiles[x + xx, y - yy].FrameY = frameY;
+          world.Tiles[x + xx, y + yy].Type = TileType.Pot;
+          world.Tiles[x + xx, y + yy].FrameX = frameX;
+          world.Tiles[x + xx, y + yy].FrameY = frameY;
         }
       }
 
