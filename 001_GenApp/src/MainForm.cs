@@ -160,9 +160,9 @@ namespace GenApp
             }
             else
             {
-                // Ticks is a long, so the cast keeps only its low 32 bits and the result can be
-                // negative. The seed is written back to the box so the same run can be repeated.
-                seed = (int)DateTime.Now.Ticks;
+                // Only the low 31 bits of Ticks are kept, so the digits-only box can hold the seed.
+                // The seed is written back to the box so the same run can be repeated.
+                seed = (int)(DateTime.Now.Ticks & int.MaxValue);
                 m_tbxCustomSeed.Text = seed.ToString();
             }
 
