@@ -1,0 +1,109 @@
+using System;
+using System.Linq;
+using TerrariaWorldGen;
+using TerrariaWorldGen.SurfaceZones;
+using TerrariaWorldGen.WorldChunks;
+using Xunit;
+
+namespace GenApp.Tests
+{
+    /// <summary>
+    /// Job 10, custom chunk types, and the rules by which the surface generator picks chunks and
+    /// zones.
+    /// </summary>
+    public class SurfaceGeneratorTests
+    {
+        private class PlainInfo : SurfaceChunkInfo
+        {
+            public override string Name => "Plain";
+
+            public override SurfaceChunk MakeChunk(SurfaceGenerator gen, int width, int height, int depth)
+            {
+                return new BasicSurface(gen, width, height, depth) { TileType = TileType };
+            }
+        }
+
+        [Fact]
+        public void AddGeneratorRegistersAChunkTypeUntilClearGenerators()
+        {
+            var definition = Definitions.Parse(Definitions.Small(Definitions.Chunks.Replace("jitter", "Plain")));
+            var gen = new WorldGenerator();
+            gen.Surface.AddGenerator("Plain", () => new PlainInfo());
+
+            gen.Load(definition);
+            Assert.Contains(gen.Generate("A", 800, 800).Tiles.Cast<TerrariaWorld.Tile>(), t => t.Active);
+
+            gen.Surface.ClearGenerators();
+            var e = Assert.Throws<Exception>(() => gen.Load(definition));
+            Assert.Contains("unknown type attribute: plain", e.Message);
+        }
+
+        [Fact]
+        public void AcceptsChunkPrefersTheWhitelistAndPassesBlankAliases()
+        {
+            Func<string, SurfaceZoneInfo> zone = attributes =>
+            {
+                var info = GrassLandZoneInfo.GetNewInstance();
+                info.Load(Definitions.Parse("<Zone " + attributes + " />"));
+                return info;
+            };
+            Func<string, SurfaceChunkInfo> chunk = alias =>
+            {
+                var info = JitterSurfaceInfo.GetNewInstance();
+                info.Alias = alias;
+                return info;
+            };
+
+            var both = zone("Include='flat, hill' Exclude='flat'");
+            Assert.True(both.AcceptsChunk(chunk("flat")));
+            Assert.False(both.AcceptsChunk(chunk("cliff")));
+            Assert.False(both.AcceptsChunk(chunk("")));
+
+            var black = zone("Exclude='cliff'");
+            Assert.False(black.AcceptsChunk(chunk("cliff")));
+            Assert.True(black.AcceptsChunk(chunk("hill")));
+            Assert.True(black.AcceptsChunk(chunk(" ")));
+        }
+
+        [Fact]
+        public void GenerationFollowsNotAfterAndAvoidsClusters()
+        {
+            var gen = Definitions.Loaded(Definitions.Shipped(), 3);
+            gen.Generate("A", 4200, 1200);
+
+            var aliases = gen.Surface.LastChunks.Select(c => c.Alias).ToList();
+            Assert.Contains("cliff", aliases);
+            Assert.Contains("mountain", aliases);
+            for (int i = 1; i < aliases.Count; i++)
+            {
+                if (aliases[i] == "cliff" || aliases[i] == "steepcliff")
+                    Assert.DoesNotContain(aliases[i - 1], new[] { "cliff", "steepcliff" });
+                if (aliases[i] == "mountain")
+                    Assert.NotEqual("mountain", aliases[i - 1]);
+            }
+
+            var last = gen.Surface.LastChunks.Last();
+            Assert.Equal(last.AvoidClustering ? 0.0 : 1.0, last.GetWeightMultiplier(gen.Surface), 6);
+
+            var zones = gen.Surface.LastZones.ToList();
+            Assert.Equal(0.01, zones.Last().ZoneInfo.GetWeightMultiplier(gen.Surface), 6);
+        }
+
+        [Fact]
+        public void SplitWidthKeepsTheSum()
+        {
+            var gen = new WorldGenerator();
+            gen.SetSeed(8);
+            foreach (var width in new[] { 1, 2, 21, 100, 999 })
+            {
+                for (int i = 0; i < 20; i++)
+                {
+                    int w1, w2;
+                    gen.Surface.SplitWidth(width, out w1, out w2);
+                    Assert.Equal(width, w1 + w2);
+                    Assert.InRange(w1, 0, width);
+                }
+            }
+        }
+    }
+}
