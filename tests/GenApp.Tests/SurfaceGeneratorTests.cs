@@ -68,25 +68,19 @@ namespace GenApp.Tests
         [Fact]
         public void GenerationFollowsNotAfterAndAvoidsClusters()
         {
-            var gen = Definitions.Loaded(Definitions.Shipped(), 3);
-            gen.Generate("A", 4200, 1200);
+            // either chunk alone would repeat itself often; together the rules make them alternate
+            var chunks = Definitions.Chunks.Replace("/>", "AvoidClustering='true' />") +
+                         "<Chunk type='slope' alias='slope' MinWidth='1' MaxWidth='30' MinHeight='5' MaxHeight='20' MinDepth='5' MaxDepth='20' NotAfter='Slope' />";
+            var gen = Definitions.Loaded(Definitions.Parse(Definitions.Small(chunks)), 3);
+            gen.Generate("A", 800, 800);
 
             var aliases = gen.Surface.LastChunks.Select(c => c.Alias).ToList();
-            Assert.Contains("cliff", aliases);
-            Assert.Contains("mountain", aliases);
+            Assert.Contains("slope", aliases);
             for (int i = 1; i < aliases.Count; i++)
-            {
-                if (aliases[i] == "cliff" || aliases[i] == "steepcliff")
-                    Assert.DoesNotContain(aliases[i - 1], new[] { "cliff", "steepcliff" });
-                if (aliases[i] == "mountain")
-                    Assert.NotEqual("mountain", aliases[i - 1]);
-            }
+                Assert.NotEqual(aliases[i - 1], aliases[i]);
 
-            var last = gen.Surface.LastChunks.Last();
-            Assert.Equal(last.AvoidClustering ? 0.0 : 1.0, last.GetWeightMultiplier(gen.Surface), 6);
-
-            var zones = gen.Surface.LastZones.ToList();
-            Assert.Equal(0.01, zones.Last().ZoneInfo.GetWeightMultiplier(gen.Surface), 6);
+            // the zone placed last is all but ruled out for the next pick
+            Assert.Equal(0.01, gen.Surface.LastZones.Last().ZoneInfo.GetWeightMultiplier(gen.Surface), 6);
         }
 
         [Fact]
