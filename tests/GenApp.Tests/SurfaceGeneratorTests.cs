@@ -31,7 +31,8 @@ namespace GenApp.Tests
             gen.Surface.AddGenerator("Plain", () => new PlainInfo());
 
             gen.Load(definition);
-            Assert.Contains(gen.Generate("A", 800, 800).Tiles.Cast<TerrariaWorld.Tile>(), t => t.Active);
+            gen.Generate("A", 800, 800);
+            Assert.Contains(gen.Surface.LastChunks, c => c is PlainInfo);
 
             gen.Surface.ClearGenerators();
             var e = Assert.Throws<Exception>(() => gen.Load(definition));
