@@ -124,13 +124,16 @@ namespace TerrariaWorldGen
             bool firstCheckPassed = false;
 
             // One flag per direction. Once the start tile has been reached heading in all four
-            // directions, the walker is looping and the walk stops.
+            // directions, or again heading a direction it was already reached in, the walker is
+            // looping and the walk stops.
             bool[] passed = new bool[4];
 
             do
             {
-                if (overTile.X == startX && overTile.Y == startY)
+                if (overTile.X == startX && overTile.Y == startY && !firstCheckPassed)
                 {
+                    if (passed[(int)moveDir])
+                    { return; }
                     passed[(int)moveDir] = true;
 
                     if (passed.All(t => t))

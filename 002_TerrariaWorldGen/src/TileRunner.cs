@@ -7,11 +7,9 @@ namespace TerrariaWorldGen {
 	internal class TileRunner {
 		public TileRunner(WorldGenerator gen) {
 			WorldGen = gen;
-			// MinY starts above MaxY, so MinY and MaxY must be set before Generate or nothing is
-			// visited.
 			MaxX = gen.WorldWidth - 1;
-			MaxY = 0;
-			MinY = gen.WorldHeight - 1;
+			MaxY = gen.WorldHeight - 1;
+			MinY = 0;
 		}
 
 		private WorldGenerator WorldGen { get; set; }

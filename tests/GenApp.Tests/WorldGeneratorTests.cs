@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using TerrariaWorldGen;
 using TerrariaWorldGen.MapElements;
 using Xunit;
@@ -53,7 +55,8 @@ namespace GenApp.Tests
         [Fact]
         public void GenerateSetsTheSpawnSignAndDeepDeposits()
         {
-            var world = Definitions.Loaded(Definitions.Parse(Definitions.Small()), 5).Generate("A", 800, 800);
+            var gen = Definitions.Loaded(Definitions.Parse(Definitions.Small()), 5);
+            var world = gen.Generate("A", 800, 800);
 
             // the sign's two rows end on the spawn row's floor, which stays solid under it
             Sign sign = world.Signs.Single();
@@ -73,6 +76,24 @@ namespace GenApp.Tests
                 }
             }
             Assert.True(gold > 0);
+
+            // a runner left at its default bounds may work anywhere in the world
+            int changed = 0;
+            new TileRunner(gen) { OverrideTiles = true, TileAction = t => changed++ }.Generate(world, 400, 600, 8, 10);
+            Assert.True(changed > 0);
+        }
+
+        [Fact]
+        public void SurfaceWalkerEndsRoundAFloatingIsland()
+        {
+            var world = new TerrariaWorld("Island", 30, 20);
+            world.Fill(2, 5, 6, 2, TileType.Dirt);
+            world.Fill(0, 15, 30, 5, TileType.Dirt);
+            var touched = new List<TerrariaWorld.Tile>();
+            var walker = new SurfaceWalker { MinX = 2, MaxX = 28, MaxY = 20, TileAction = (t, side) => { touched.Add(t); return true; } };
+
+            Assert.True(Task.Run(() => walker.Perform(world)).Wait(10000));
+            Assert.Contains(world.Tiles[7, 6], touched);
         }
     }
 }
