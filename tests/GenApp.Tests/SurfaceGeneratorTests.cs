@@ -82,6 +82,14 @@ namespace GenApp.Tests
 
             // the zone placed last is all but ruled out for the next pick
             Assert.Equal(0.01, gen.Surface.LastZones.Last().ZoneInfo.GetWeightMultiplier(gen.Surface), 6);
+
+            // a chunk not placed yet keeps its full weight while fewer than ten chunks stand
+            var wide = Definitions.Loaded(Definitions.Parse(Definitions.Small(Definitions.Chunks.Replace("MinWidth='1' MaxWidth='40'", "MinWidth='1' MaxWidth='400'"))), 3);
+            wide.Generate("A", 800, 800);
+            var unplaced = JitterSurfaceInfo.GetNewInstance();
+            unplaced.Load(Definitions.Parse("<Chunk AvoidClustering='true' />"));
+            Assert.InRange(wide.Surface.LastChunks.Count(), 1, 9);
+            Assert.Equal(1.0, unplaced.GetWeightMultiplier(wide.Surface));
         }
 
         [Fact]

@@ -200,7 +200,7 @@ namespace TerrariaWorldGen.WorldChunks
                 return 1.0 + ((count - 20) * 0.1);
             }
 
-            else if (AvoidClustering && idxOfThis >= count - 10)
+            else if (AvoidClustering && idxOfThis >= 0 && idxOfThis >= count - 10)
             {
                 int dist = count - idxOfThis;
                 // dist is the number of chunks since this one's last appearance, from 1 to 10. The
