@@ -43,8 +43,11 @@ namespace GenApp.Tests
                     Assert.Equal(TileType.Dirt, world.Tiles[x, 10].Type);
                 }
             }
-            // the upper row shows the top of the sprite
+            // the upper row shows the top of the sprite, and all four tiles show one variant
             Assert.Equal(new short[] { 0, 18 }, new[] { world.Tiles[9, 8].FrameY, world.Tiles[9, 9].FrameY });
+            short left = world.Tiles[9, 8].FrameX;
+            Assert.Equal(new[] { left, (short)(left + 18), (short)(left + 18) },
+                new[] { world.Tiles[9, 9].FrameX, world.Tiles[10, 8].FrameX, world.Tiles[10, 9].FrameX });
         }
 
         [Fact]

@@ -16,20 +16,21 @@ namespace TerrariaWorldGen.MapElements
     public override string Name => "Pot";
 
     /// <summary>
-    /// Places a two-by-two pot, picking one of three variants per column.
+    /// Places a two-by-two pot, picking one of three variants for the whole pot.
     /// </summary>
     public override bool PlaceAt(int x, int y, TerrariaWorld world, IRandomProvider random)
     {
       if(FindPlace(world, ref x, ref y) == false)
         return false;
 
+      var variant = random.Random.Next(3);
       for(var xx = 0; xx < Width; xx++)
       {
         for(var yy = -1; yy <= 0; yy++)
         {
           // Each tile is 18 pixels wide in the sheet and each variant spans two tiles, so 36; for
           // example xx = 1 with variant 2 gives 18 + 72 = 90.
-          var frameX = (short)(xx * 18 + random.Random.Next(3) * 36);
+          var frameX = (short)(xx * 18 + variant * 36);
           var frameY = (short)((yy + 1) * 18);
 
           world.Tiles[x + xx, y + yy].Type = TileType.Pot;
