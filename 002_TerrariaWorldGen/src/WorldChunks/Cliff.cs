@@ -134,7 +134,7 @@ namespace TerrariaWorldGen.WorldChunks
                     middle.WallType = WallType;
 
                     int leftLimit = IsUpHill
-                        ? (leftLimitX + Width)
+                        ? (leftLimitX + Width - x)
                         : leftLimitX;
 
                     middle.Generate(world, leftLimit, startY);
