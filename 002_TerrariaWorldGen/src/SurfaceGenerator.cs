@@ -480,6 +480,7 @@ namespace TerrariaWorldGen
             var zoneInfos = node.SelectSingleNode("Zones");
             if (zoneInfos == null)
                 throw new Exception("Failed to load Surface: No Zones node found.");
+            m_zoneInfo.Clear();
             foreach (XmlNode zoneInfo in zoneInfos.ChildNodes)
             {
                 if (zoneInfo.Attributes == null || zoneInfo.Attributes["type"] == null)
@@ -489,7 +490,7 @@ namespace TerrariaWorldGen
                 if (!m_zoneGenerators.TryGetValue(type, out zoneFactory))
                     throw new Exception("Failed to parse Surface Zone: Found ZoneInfo with unknown type attribute: " + type);
 
-                // Zones loaded here are added to those already present; nothing clears this list.
+                // Zones loaded here replace those of an earlier Load.
                 var chunkInfo = zoneFactory();
                 chunkInfo.Load(zoneInfo);
                 m_zoneInfo.Add(chunkInfo);
