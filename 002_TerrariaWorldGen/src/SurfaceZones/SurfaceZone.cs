@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text;
 using cope;
@@ -52,10 +53,10 @@ namespace TerrariaWorldGen.SurfaceZones
 
             var sb = new StringBuilder();
             sb.AppendLine(new string('\t', indentLevel), "ZoneInfo:");
-            sb.Append(ZoneInfo.ToString(indentLevel + 1));
+            sb.AppendLine(ZoneInfo.ToString(indentLevel + 1));
 
             // The trailing newline is removed so the caller controls the line breaks.
-            sb.RemoveLast(1); //Remove last '\n'
+            sb.RemoveLast(Environment.NewLine.Length); //Remove last newline
 
             return result + sb;
         }

@@ -166,13 +166,14 @@ namespace TerrariaWorldGen.SurfaceZones
                 sb.AppendLine(item);
             }
 
+            sb.AppendLine(new string('\t', indentLevel), "WhiteList:");
             foreach (var item in m_whiteList)
             {
                 sb.Append('\t', indentLevel+1);
                 sb.AppendLine(item);
             }
 
-            sb.RemoveLast(1); //Remove last '\n'
+            sb.RemoveLast(Environment.NewLine.Length); //Remove last newline
 
             return result + sb;
         }
