@@ -401,76 +401,80 @@ namespace TerrariaWorldGen
       }
 
       var reader = new BinaryReader(stream, Encoding.ASCII);
-      TerrariaWorld world = new TerrariaWorld();
+      try
+      {
+        TerrariaWorld world = new TerrariaWorld();
 
-      world.Version = reader.ReadInt32();
-      world.Name = reader.ReadString();
-      world.ID = reader.ReadInt32();
+        world.Version = reader.ReadInt32();
+        world.Name = reader.ReadString();
+        world.ID = reader.ReadInt32();
 
-      world.LeftWorld = reader.ReadInt32();
-      world.RightWorld = reader.ReadInt32();
-      world.TopWorld = reader.ReadInt32();
-      world.BottomWorld = reader.ReadInt32();
+        world.LeftWorld = reader.ReadInt32();
+        world.RightWorld = reader.ReadInt32();
+        world.TopWorld = reader.ReadInt32();
+        world.BottomWorld = reader.ReadInt32();
 
-      world.TilesY = reader.ReadInt32();
-      world.TilesX = reader.ReadInt32();
-      world.SpawnTileX = reader.ReadInt32();
-      world.SpawnTileY = reader.ReadInt32();
-      world.ZeroLevel = (int)reader.ReadDouble();
-      world.RockLayer = (int)reader.ReadDouble();
+        world.TilesY = reader.ReadInt32();
+        world.TilesX = reader.ReadInt32();
+        world.SpawnTileX = reader.ReadInt32();
+        world.SpawnTileY = reader.ReadInt32();
+        world.ZeroLevel = (int)reader.ReadDouble();
+        world.RockLayer = (int)reader.ReadDouble();
 
-      world.State.Time = reader.ReadDouble();
-      world.State.DayTime = reader.ReadBoolean();
-      world.State.MoonPhase = reader.ReadInt32();
-      world.State.BloodMoon = reader.ReadBoolean();
+        world.State.Time = reader.ReadDouble();
+        world.State.DayTime = reader.ReadBoolean();
+        world.State.MoonPhase = reader.ReadInt32();
+        world.State.BloodMoon = reader.ReadBoolean();
 
-      world.DungeonX = reader.ReadInt32();
-      world.DungeonY = reader.ReadInt32();
+        world.DungeonX = reader.ReadInt32();
+        world.DungeonY = reader.ReadInt32();
 
-      world.State.DownedBoss1 = reader.ReadBoolean();
-      world.State.DownedBoss2 = reader.ReadBoolean();
-      world.State.DownedBoss3 = reader.ReadBoolean();
-      world.State.ShadowOrbSmashed = reader.ReadBoolean();
-      world.State.SpawnMeteor = reader.ReadBoolean();
-      world.State.ShadowOrbCount = reader.ReadByte();
+        world.State.DownedBoss1 = reader.ReadBoolean();
+        world.State.DownedBoss2 = reader.ReadBoolean();
+        world.State.DownedBoss3 = reader.ReadBoolean();
+        world.State.ShadowOrbSmashed = reader.ReadBoolean();
+        world.State.SpawnMeteor = reader.ReadBoolean();
+        world.State.ShadowOrbCount = reader.ReadByte();
 
-      world.Invasion.Delay = reader.ReadInt32();
-      world.Invasion.Size = reader.ReadInt32();
-      world.Invasion.Type = reader.ReadInt32();
-      world.Invasion.XCoordinate = reader.ReadDouble();
+        world.Invasion.Delay = reader.ReadInt32();
+        world.Invasion.Size = reader.ReadInt32();
+        world.Invasion.Type = reader.ReadInt32();
+        world.Invasion.XCoordinate = reader.ReadDouble();
 
-      // every stored tile takes at least four bytes (active, lighted, wall and liquid flags)
-      if(world.TilesX < 0 || world.TilesY < 0 ||
-         (long)world.TilesX * world.TilesY * 4 > stream.Length - stream.Position)
+        // every stored tile takes at least four bytes (active, lighted, wall and liquid flags)
+        if(world.TilesX < 0 || world.TilesY < 0 ||
+           (long)world.TilesX * world.TilesY * 4 > stream.Length - stream.Position)
+        {
+          var ex = new InvalidDataException("WorldFile tile dimensions do not match the file size.");
+          ex.Data["path"] = path;
+          throw ex;
+        }
+
+        world.Tiles = new Tile[world.TilesX, world.TilesY];
+
+        for(var i = 0; i < world.TilesX; i++)
+          for(var j = 0; j < world.TilesY; j++)
+            world.Tiles[i, j] = Tile.Read(reader, i, j, world);
+
+        // Reads exactly 1000 chest slots, matching Save.
+        for(var i = 0; i < 1000; i++)
+        {
+          if(reader.ReadBoolean())
+            world.Chests.Add(MapElements.Chest.Read(reader));
+        }
+
+        for(var i = 0; i < 1000; i++)
+        {
+          if(reader.ReadBoolean())
+            world.Signs.Add(MapElements.Sign.Read(reader));
+        }
+
+        return world;
+      }
+      finally
       {
         reader.Close();
-        var ex = new InvalidDataException("WorldFile tile dimensions do not match the file size.");
-        ex.Data["path"] = path;
-        throw ex;
       }
-
-      world.Tiles = new Tile[world.TilesX, world.TilesY];
-
-      for(var i = 0; i < world.TilesX; i++)
-        for(var j = 0; j < world.TilesY; j++)
-          world.Tiles[i, j] = Tile.Read(reader, i, j, world);
-
-      // Reads exactly 1000 chest slots, matching Save.
-      for(var i = 0; i < 1000; i++)
-      {
-        if(reader.ReadBoolean())
-          world.Chests.Add(MapElements.Chest.Read(reader));
-      }
-
-      for(var i = 0; i < 1000; i++)
-      {
-        if(reader.ReadBoolean())
-          world.Signs.Add(MapElements.Sign.Read(reader));
-      }
-
-      reader.Close();
-
-      return world;
     }
     #endregion
 
