@@ -52,15 +52,20 @@ namespace GenApp
                 throw new System.Exception("Failed to open map definition file!", e);
             }
 
-            mapDefDoc.Load(reader);
-            // An empty document has no DocumentElement, so the null check has to come before the
-            // name check.
-            if (mapDefDoc.DocumentElement == null || mapDefDoc.DocumentElement.Name != "CopeTerrariaGen")
-                throw new System.Exception("Invalid XML-file! The name of the topmost node must be 'CopeTerrariaGen'.");
-
-            // Load has copied the whole file into mapDefDoc, so the reader can be closed before
-            // generation starts.
-            reader.Close(); // close file here, not needed anymore
+            try
+            {
+                mapDefDoc.Load(reader);
+                // An empty document has no DocumentElement, so the null check has to come before the
+                // name check.
+                if (mapDefDoc.DocumentElement == null || mapDefDoc.DocumentElement.Name != "CopeTerrariaGen")
+                    throw new System.Exception("Invalid XML-file! The name of the topmost node must be 'CopeTerrariaGen'.");
+            }
+            finally
+            {
+                // Load has copied the whole file into mapDefDoc, so the reader can be closed before
+                // generation starts, and also when the file is refused.
+                reader.Close(); // close file here, not needed anymore
+            }
 
             // setup generator
             WorldGenerator gen = new WorldGenerator();
