@@ -187,9 +187,9 @@ namespace TerrariaWorldGen
             // picks the second chunk.
             double threshold = Random.NextDouble() * weightSum;
             int index = 0;
-            foreach (var minimum in limits)
+            foreach (var limit in limits)
             {
-                if (minimum > threshold)
+                if (limit > threshold)
                     return validChunks[index];
                 index++;
             }
@@ -224,9 +224,9 @@ namespace TerrariaWorldGen
 
             double threshold = Random.NextDouble() * weightSum;
             int index = 0;
-            foreach (var minimum in limits)
+            foreach (var limit in limits)
             {
-                if (minimum > threshold)
+                if (limit > threshold)
                     return validZones[index];
                 index++;
             }
@@ -453,11 +453,11 @@ namespace TerrariaWorldGen
                 if (cInfo.Attributes == null || cInfo.Attributes["type"] == null)
                     throw new Exception("Failed to parse Surface Chunk: Found ChunkInfo without type attribute!");
                 string type = cInfo.Attributes["type"].Value.ToLowerInvariant();
-                Func<SurfaceChunkInfo> onFactory;
-                if (!m_chunkGenerators.TryGetValue(type, out onFactory))
+                Func<SurfaceChunkInfo> chunkFactory;
+                if (!m_chunkGenerators.TryGetValue(type, out chunkFactory))
                     throw new Exception("Failed to parse Surface Chunk: Found ChunkInfo with unknown type attribute: " + type);
 
-                var chunkInfo = onFactory();
+                var chunkInfo = chunkFactory();
                 chunkInfo.Load(cInfo);
 
                 var chunkAliasStr = string.Empty;
@@ -481,19 +481,19 @@ namespace TerrariaWorldGen
             if (zoneInfos == null)
                 throw new Exception("Failed to load Surface: No Zones node found.");
             m_zoneInfo.Clear();
-            foreach (XmlNode zoneInfo in zoneInfos.ChildNodes)
+            foreach (XmlNode zInfo in zoneInfos.ChildNodes)
             {
-                if (zoneInfo.Attributes == null || zoneInfo.Attributes["type"] == null)
+                if (zInfo.Attributes == null || zInfo.Attributes["type"] == null)
                     throw new Exception("Failed to parse Surface Zone: Found ZoneInfo without type attribute!");
-                string type = zoneInfo.Attributes["type"].Value.ToLowerInvariant();
+                string type = zInfo.Attributes["type"].Value.ToLowerInvariant();
                 Func<SurfaceZoneInfo> zoneFactory;
                 if (!m_zoneGenerators.TryGetValue(type, out zoneFactory))
                     throw new Exception("Failed to parse Surface Zone: Found ZoneInfo with unknown type attribute: " + type);
 
                 // Zones loaded here replace those of an earlier Load.
-                var chunkInfo = zoneFactory();
-                chunkInfo.Load(zoneInfo);
-                m_zoneInfo.Add(chunkInfo);
+                var zoneInfo = zoneFactory();
+                zoneInfo.Load(zInfo);
+                m_zoneInfo.Add(zoneInfo);
             }
             if (m_zoneInfo.Count == 0)
                 throw new Exception("Failed to load Surface: No Zones found.");
