@@ -241,16 +241,16 @@ namespace TerrariaWorldGen.WorldChunks
             AvoidClustering = n.ReadBool("AvoidClustering", false);
             RegularPlacement = n.ReadBool("RegularPlacement", false);
 
-            string not_after = n.ReadString("NotAfter", string.Empty);
-            if (!string.IsNullOrWhiteSpace(not_after))
+            string notAfter = n.ReadString("NotAfter", string.Empty);
+            if (!string.IsNullOrWhiteSpace(notAfter))
             {
                 // NotAfter is a comma-separated list of aliases. Each entry is lower-cased and
                 // trimmed, and duplicates collapse in the set.
-                not_after = not_after.ToLowerInvariant();
-                var s = not_after.Split(StringSplitOptions.RemoveEmptyEntries, ',');
-                foreach (var s_part in s)
+                notAfter = notAfter.ToLowerInvariant();
+                var aliases = notAfter.Split(StringSplitOptions.RemoveEmptyEntries, ',');
+                foreach (var alias in aliases)
                 {
-                    m_notAfterAlias.Add(s_part.Trim());
+                    m_notAfterAlias.Add(alias.Trim());
                 }
             }
         }
