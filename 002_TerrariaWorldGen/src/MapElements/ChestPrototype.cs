@@ -35,22 +35,22 @@ namespace TerrariaWorldGen.MapElements
         {
             // The chest is anchored one row above y. Each of the four tiles gets a frame offset of
             // 0 or 18, so each shows its own quarter of the sprite.
-            var ll = world.Tiles[x, y - 1];
-            ll.Type = TileType.Chest;
-            ll.FrameX = 0;
-            ll.FrameY = 0;
-            var lr = ll.RightNeighbor;
-            lr.Type = TileType.Chest;
-            lr.FrameX = 18;
-            lr.FrameY = 0;
-            var ur = ll.LowerNeighbor;
-            ur.Type = TileType.Chest;
-            ur.FrameX = 0;
-            ur.FrameY = 18;
-            var ul = ll.LowerRightNeighbor;
-            ul.Type = TileType.Chest;
-            ul.FrameX = 18;
-            ul.FrameY = 18;
+            var upperLeft = world.Tiles[x, y - 1];
+            upperLeft.Type = TileType.Chest;
+            upperLeft.FrameX = 0;
+            upperLeft.FrameY = 0;
+            var upperRight = upperLeft.RightNeighbor;
+            upperRight.Type = TileType.Chest;
+            upperRight.FrameX = 18;
+            upperRight.FrameY = 0;
+            var lowerLeft = upperLeft.LowerNeighbor;
+            lowerLeft.Type = TileType.Chest;
+            lowerLeft.FrameX = 0;
+            lowerLeft.FrameY = 18;
+            var lowerRight = upperLeft.LowerRightNeighbor;
+            lowerRight.Type = TileType.Chest;
+            lowerRight.FrameX = 18;
+            lowerRight.FrameY = 18;
 
             // The chest is registered with the same anchor row used for the tiles, y - 1.
             var c = new Chest(x, y - 1);
