@@ -112,38 +112,38 @@ namespace TerrariaWorldGen.MapElements
                 var branchType = random.Random.Next(0, 3);
                 if (branchType == 0)
                 {
-                    var df = tile.LeftNeighbor;
-                    df.Type = TileType.Tree;
+                    var l = tile.LeftNeighbor;
+                    l.Type = TileType.Tree;
 
                     if (random.Random.NextBool(ChanceForLeaves))
                     {
-                        df.FrameX = 44;
+                        l.FrameX = 44;
                         // Leafy branches use frame rows starting at 198. For example, index 2
                         // gives 198 + 22*2 = 242.
-                        df.FrameY = (short)(198 + FRAME_SIZE * random.Random.Next(0, 3));
+                        l.FrameY = (short)(198 + FRAME_SIZE * random.Random.Next(0, 3));
                     }
                     else
                     {
-                        df.FrameX = 66;
-                        df.FrameY = (short)(FRAME_SIZE * random.Random.Next(0, 3));
+                        l.FrameX = 66;
+                        l.FrameY = (short)(FRAME_SIZE * random.Random.Next(0, 3));
                     }
                     type = 4;
                     style = random.Random.Next(0, 3);
                 }
                 else if (branchType == 1)
                 {
-                    var df = tile.RightNeighbor;
-                    df.Type = TileType.Tree;
+                    var r = tile.RightNeighbor;
+                    r.Type = TileType.Tree;
 
                     if (random.Random.NextBool(ChanceForLeaves))
                     {
-                        df.FrameX = 66;
-                        df.FrameY = (short)(198 + FRAME_SIZE * random.Random.Next(0, 3));
+                        r.FrameX = 66;
+                        r.FrameY = (short)(198 + FRAME_SIZE * random.Random.Next(0, 3));
                     }
                     else
                     {
-                        df.FrameX = 88;
-                        df.FrameY = (short)(FRAME_SIZE * (3 + random.Random.Next(0, 3)));
+                        r.FrameX = 88;
+                        r.FrameY = (short)(FRAME_SIZE * (3 + random.Random.Next(0, 3)));
                     }
                     type = 3;
                     style = 3 + random.Random.Next(0, 3);
@@ -197,7 +197,7 @@ namespace TerrariaWorldGen.MapElements
             var r = t.RightNeighbor;
 
             // Root frames use rows 132, 154 or 176.
-            t.FrameY = (short)(random.Random.Next(3) * 22 + 132);
+            t.FrameY = (short)(random.Random.Next(3) * FRAME_SIZE + 132);
 
             var type = random.Random.Next(3);
 
@@ -207,7 +207,7 @@ namespace TerrariaWorldGen.MapElements
 
                 l.Type = TileType.Tree;
                 l.FrameX = 44;
-                l.FrameY = (short)(random.Random.Next(3) * 22 + 132);
+                l.FrameY = (short)(random.Random.Next(3) * FRAME_SIZE + 132);
             }
             else if (type == 1)
             {
@@ -215,7 +215,7 @@ namespace TerrariaWorldGen.MapElements
 
                 r.Type = TileType.Tree;
                 r.FrameX = 22;
-                r.FrameY = (short)(random.Random.Next(3) * 22 + 132);
+                r.FrameY = (short)(random.Random.Next(3) * FRAME_SIZE + 132);
             }
             else
             {
@@ -223,11 +223,11 @@ namespace TerrariaWorldGen.MapElements
 
                 l.Type = TileType.Tree;
                 l.FrameX = 44;
-                l.FrameY = (short)(random.Random.Next(3) * 22 + 132);
+                l.FrameY = (short)(random.Random.Next(3) * FRAME_SIZE + 132);
 
                 r.Type = TileType.Tree;
                 r.FrameX = 22;
-                r.FrameY = (short)(random.Random.Next(3) * 22 + 132);
+                r.FrameY = (short)(random.Random.Next(3) * FRAME_SIZE + 132);
             }
         }
 
@@ -250,7 +250,7 @@ namespace TerrariaWorldGen.MapElements
                 t.FrameY = 198;
             }
             t.Type = TileType.Tree;
-            t.FrameY += (short)(random.Random.Next(2) * 22);
+            t.FrameY += (short)(random.Random.Next(2) * FRAME_SIZE);
         }
 
         public override int PlaceAt(int lowerLeftX, int lowerLeftY, TerrariaWorld world, IRandomProvider random)
