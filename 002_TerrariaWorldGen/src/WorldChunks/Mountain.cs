@@ -62,13 +62,13 @@ namespace TerrariaWorldGen.WorldChunks {
 
 			var l = new Slope(gen, left, height, leftSteepness);
 			// The right flank gets negated steepness so it descends back down from the peak.
-			var h = new Slope(gen, right, height, -rightSteepness);
+			var r = new Slope(gen, right, height, -rightSteepness);
 
-			l.TileType = h.TileType = type;
-			l.WallType = h.WallType = walltype;
+			l.TileType = r.TileType = type;
+			l.WallType = r.WallType = walltype;
 
 			// Order matters: rising slope, plateau, falling slope.
-			Add(l, plateauChunk, h);
+			Add(l, plateauChunk, r);
 		}
 
 		/// <summary>

@@ -72,7 +72,7 @@ namespace TerrariaWorldGen.WorldChunks {
 		}
 		public override string ToString(int indentLevel) {
 			string indent = new string('\t', indentLevel);
-			string t = cope.Helper.ObjectExt.GetPrintValues(this, indentLevel);
+			string result = cope.Helper.ObjectExt.GetPrintValues(this, indentLevel);
 			StringBuilder builder = new StringBuilder();
 			builder.AppendLine(indent, "Children:");
 
@@ -82,7 +82,7 @@ namespace TerrariaWorldGen.WorldChunks {
 			// Drops the trailing character left by the last AppendLine.
 			builder.RemoveLast(1);
 
-			return t + builder;
+			return result + builder;
 		}
 
 		/// <summary>

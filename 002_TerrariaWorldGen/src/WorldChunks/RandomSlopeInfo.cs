@@ -33,17 +33,17 @@ namespace TerrariaWorldGen.WorldChunks {
 		}
 
 		public override SurfaceChunk MakeChunk(SurfaceGenerator gen, int width, int height, int depth) {
-			bool dir = RandomExt.NextBool(gen.Random);
+			bool uphill = RandomExt.NextBool(gen.Random);
 			// With no height available the slope goes down, and with no depth it goes up; when
 			// both are zero it goes down.
 			if (height == 0) {
-				dir = false;
+				uphill = false;
 			} else if (depth == 0) {
-				dir = true;
+				uphill = true;
 			}
 
 			// An upward slope uses the height and a downward one uses the depth.
-			return m_slopeSelector.MakeSlope(gen, width, dir ? height : depth, dir, TileType);
+			return m_slopeSelector.MakeSlope(gen, width, uphill ? height : depth, uphill, TileType);
 		}
 
 		public static RandomSlopeInfo GetNewInstance() {

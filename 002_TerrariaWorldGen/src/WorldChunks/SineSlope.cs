@@ -75,16 +75,16 @@ namespace TerrariaWorldGen.WorldChunks
                 // or below LeftSurfaceY + Depth.
                 y = y.Limit(LeftSurfaceY - Height, LeftSurfaceY + Depth);
 
-                int tmpX = i + leftLimitX;
-                int tmpY = startY - y;
+                int x = i + leftLimitX;
+                int fillHeight = startY - y;
 
                 if (OverrideExistingBlocks)
                 {
-                    world.Fill(tmpX, y, 1, tmpY, TileType);
+                    world.Fill(x, y, 1, fillHeight, TileType);
                 }
                 else
                 {
-                    world.FillIfEmpty(tmpX, y, 1, tmpY, TileType);
+                    world.FillIfEmpty(x, y, 1, fillHeight, TileType);
                 }
             }
 

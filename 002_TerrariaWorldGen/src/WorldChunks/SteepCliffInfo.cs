@@ -23,7 +23,7 @@ namespace TerrariaWorldGen.WorldChunks
     /// </summary>
     public override SurfaceChunk MakeChunk(SurfaceGenerator gen, int width, int height, int depth)
     {
-      var mult = new MultiSurfaceChunk(gen);
+      var chunk = new MultiSurfaceChunk(gen);
 
       // pick order --->
       var isUpHill = gen.Random.NextBool();
@@ -52,9 +52,9 @@ namespace TerrariaWorldGen.WorldChunks
       first.TileType = cliff.TileType = last.TileType = TileType;
       first.WallType = cliff.WallType = last.WallType = WallType;
 
-      mult.Add(first, cliff, last);
+      chunk.Add(first, cliff, last);
 
-      return mult;
+      return chunk;
     }
 
 
