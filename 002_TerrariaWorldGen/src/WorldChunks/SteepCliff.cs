@@ -27,7 +27,6 @@ namespace TerrariaWorldGen.WorldChunks
       // Invert = new surface is uphill, remaining surface is downhill
       var invert = WorldGen.Random.NextBool(0.5);
       var newIsUphill = IsUpHill;
-      var finalInvert = invert;
 
       var startHeight = LeftSurfaceY;
 
@@ -45,7 +44,7 @@ namespace TerrariaWorldGen.WorldChunks
 
       var first = new Ramp(WorldGen, Width, chunkHeight, newIsUphill);
       first.LeftSurfaceY = startHeight;
-      first.Invert = finalInvert;
+      first.Invert = invert;
       first.TileType = TileType;
       first.OverrideExistingBlocks = OverrideExistingBlocks;
 
