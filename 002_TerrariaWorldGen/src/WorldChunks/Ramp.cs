@@ -23,7 +23,7 @@ namespace TerrariaWorldGen.WorldChunks
     {
       // Negative when uphill, because y grows downward.
       int chunkHeight = IsUpHill ? -Height : Depth;
-      double slope = (double)chunkHeight / (double)Width;
+      double slope = (double)chunkHeight / Width;
 
       for(int i = 0; i < Width; i++)
       {
