@@ -165,12 +165,12 @@ namespace TerrariaWorldGen.WorldChunks
             noUp = noDown = false; // the variables using the value that indicates whether no move to be used up there should occur or not.
             for (int i = leftLimitX; i < leftLimitX + Width; ++i)
             {
-                int temp = surfaceY; // for non-jitter calculations
+                int lastSurfaceY = surfaceY; // for non-jitter calculations
 
                 surfaceY = FillNext(world, i, surfaceY, startY, noUp, noDown);
 
                 // is non-jitter calculation is needed?
-                if (surfaceY == temp)
+                if (surfaceY == lastSurfaceY)
                 {
                     ++minimum;
                 }
@@ -183,11 +183,12 @@ namespace TerrariaWorldGen.WorldChunks
                 if (MinimumBlocksBeforeJitter <= 0)
                 {
                     // enable non-jitter behaviour
-                    if (SingleBlockAvoidance && temp != surfaceY)
+                    if (SingleBlockAvoidance && lastSurfaceY != surfaceY)
                     {
-                        // The y axis grows downward, so temp > surfaceY means the surface rose.
-                        // Further rises are blocked for the next column to avoid one-tile steps.
-                        if (temp > surfaceY)
+                        // The y axis grows downward, so lastSurfaceY > surfaceY means the surface
+                        // rose. Further rises are blocked for the next column to avoid one-tile
+                        // steps.
+                        if (lastSurfaceY > surfaceY)
                         {
                             noUp = false;
                             noDown = true;

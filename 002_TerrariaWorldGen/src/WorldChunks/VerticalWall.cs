@@ -187,13 +187,13 @@ namespace TerrariaWorldGen.WorldChunks
             int y = LeftSurfaceY;
             while (y != lastY)
             {
-                int temp = otherX;
+                int lastOtherX = otherX;
 
                 // set next y
                 otherX = FillNext(world, x, otherX, y, leftLimitX, noIn, noOut);
 
                 // did I moved?
-                if (temp == otherX)
+                if (lastOtherX == otherX)
                 {
                     // minimum counts how many rows in a row the moving edge stayed put.
                     ++minimum;
@@ -207,10 +207,10 @@ namespace TerrariaWorldGen.WorldChunks
                 if (MinimumBlocksBeforeJitter <= 0)
                 {
                     // calc no-jitter
-                    if (SingleBlockAvoidance && temp != otherX)
+                    if (SingleBlockAvoidance && lastOtherX != otherX)
                     {
                         // calc no-jitter
-                        if (temp > otherX)
+                        if (lastOtherX > otherX)
                         {
                             // After a move, the direction that would undo it is blocked for the
                             // next row. This keeps back-and-forth one-tile gaps out.
