@@ -20,10 +20,10 @@ namespace TerrariaWorldGen.WorldChunks
         public abstract string Name { get; }
 
         /// <summary>
-        /// Creates a <see cref="IWorldChunk"/> instance from this <see cref="ChunkInfo{TChunk,TGenerator}"/>
+        /// Creates a <typeparamref name="TChunk"/> instance from this <see cref="ChunkInfo{TChunk,TGenerator}"/>
         /// instance.
         /// </summary>
-        /// <param name="gen">The <see cref="WorldGenerator"/> for which this <see cref="IWorldChunk"/> is being created.</param>
+        /// <param name="gen">The <see cref="WorldGenerator"/> for which this <typeparamref name="TChunk"/> is being created.</param>
         /// <param name="width">The width of the chunk.</param>
         /// <param name="height">The height of the chunk.</param>
         /// <param name="depth">The depth of the chunk.</param>
