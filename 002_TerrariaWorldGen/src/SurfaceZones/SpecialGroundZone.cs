@@ -39,11 +39,10 @@ namespace TerrariaWorldGen.SurfaceZones
             int depthOffset = -1;
             for (int x = 0; x < w; x++)
             {
-                var currX = LeftX;
-                var currAbsoluteY = world.FindFirstSolidY(currX + x, 0);
+                var currAbsoluteY = world.FindFirstSolidY(LeftX + x, 0);
 
                 var currY = (int)Math.Round(leftTileY - x * slope);
-                var diffTemp = currY - currAbsoluteY;
+                var surfaceGap = currY - currAbsoluteY;
 
                 // The fixed 0.6 factor is separate from DepthFactor. Both scale the basin depth.
                 var zoneHeight = (int)((LowerY - currY) * 0.6);
@@ -66,14 +65,14 @@ namespace TerrariaWorldGen.SurfaceZones
                 var depth = (int)(maxDepth * sin + depthOffset * sin * 2);
                 // Adds the gap between the ideal line and the actual surface, so the basin floor
                 // follows the line and not the bumps.
-                depth += diffTemp;
+                depth += surfaceGap;
 
                 var bottomTileY = LowerY - currAbsoluteY;
                 // The depth is capped so the replacement never goes below LowerY.
                 depth = Math.Min(depth, bottomTileY);
                 for (int d2 = 0; d2 < depth; d2++)
                 {
-                    var tile = world.Tiles[currX + x, currAbsoluteY + d2];
+                    var tile = world.Tiles[LeftX + x, currAbsoluteY + d2];
                     if (tile.Active && tile.Type == ZoneInfo.StandardTile)
                     { tile.Type = GroundTile; }
                 }
