@@ -21,12 +21,10 @@ namespace TerrariaWorldGen.SurfaceZones
         {
             // The loaded DepthFactor is copied onto each zone, replacing the constructor default
             // of 0.6.
-            var desert = new DesertZone(this, gen, x, y, w, h)
+            return new DesertZone(this, gen, x, y, w, h)
             {
                 DepthFactor = DepthFactor
             };
-
-            return desert;
         }
 
         public override void Load(XmlNode node)
