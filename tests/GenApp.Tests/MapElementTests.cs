@@ -5,7 +5,7 @@ using Xunit;
 namespace GenApp.Tests
 {
     /// <summary>
-    /// Job 9: placing map elements into a world.
+    /// Placing map elements into a world.
     /// </summary>
     public class MapElementTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace GenApp.Tests
 {
     /// <summary>
-    /// Job 10, custom chunk types, and the rules by which the surface generator picks chunks and
+    /// Custom chunk types, and the rules by which the surface generator picks chunks and
     /// zones.
     /// </summary>
     public class SurfaceGeneratorTests

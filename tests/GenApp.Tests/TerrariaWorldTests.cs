@@ -7,7 +7,7 @@ using Xunit;
 namespace GenApp.Tests
 {
     /// <summary>
-    /// Job 8: the binary world file, and the tile tables that decide what it stores.
+    /// The binary world file, and the tile tables that decide what it stores.
     /// </summary>
     public class TerrariaWorldTests : IDisposable
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace GenApp.Tests
 {
     /// <summary>
-    /// Job 5: the window's generation path, from the map definition file to NAME.wld.
+    /// The window's generation path, from the map definition file to NAME.wld.
     /// </summary>
     public class WorldGenBridgeTests : IDisposable
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace GenApp.Tests
 {
     /// <summary>
-    /// Jobs 6 and 7: loading a map definition and generating a world from it.
+    /// Loading a map definition and generating a world from it.
     /// </summary>
     public class WorldGeneratorTests
     {
